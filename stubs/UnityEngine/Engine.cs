@@ -27,7 +27,7 @@ namespace UnityEngine
 		static readonly Dictionary<GameObject, float> dueDestroys = new Dictionary<GameObject, float>();
 		static readonly Dictionary<string, int[]> printed = new Dictionary<string, int[]>();
 		internal static int? sceneAsked;
-		public static int frame;
+		public static int frame, sceneLoads;
 
 		public static void AddScene(int index, Action build, params string[] names)
 		{
@@ -75,6 +75,7 @@ namespace UnityEngine
 				routines.Clear();
 				Application.loadedLevel = sceneAsked.Value;
 				sceneAsked = null;
+				sceneLoads++;
 				scenes[Application.loadedLevel]();
 			}
 			Input.pressed = null;
