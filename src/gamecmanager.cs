@@ -378,9 +378,10 @@ public class gamecmanager : MonoBehaviour {
 			
 		}
 
-		// Reaching the exact target starts Wait, which opens level complete. Each kill count below
-		// the target that is a multiple of the step sends "Spawn" to the Respawn object. For
-		// example, level 4 spawns at 3 and 6 and completes at 9.
+		// Reaching the exact target starts Wait, which opens level complete, or after level 10
+		// congo, which opens the game-complete menu. Each kill count below the target that is a
+		// multiple of the step sends "Spawn" to the Respawn object. For example, level 4 spawns at
+		// 3 and 6 and completes at 9.
 		if(PlayerPrefs.GetInt("level")==1){
 			
 			if(kill_count==2){
@@ -512,7 +513,7 @@ public class gamecmanager : MonoBehaviour {
 			
 			if(kill_count==25){
 				
-				StartCoroutine(Wait());
+				StartCoroutine(congo());
 
 			}else if(kill_count < 25 && kill_count %5 == 0 && kill_count > 0){
 				
@@ -680,7 +681,7 @@ public class gamecmanager : MonoBehaviour {
 
 			if(name=="Rate"){
 				click();
-				Application.OpenURL("");
+				Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.game");
 				
 			}else if(name=="Main"){
 				click();
@@ -800,7 +801,7 @@ public class gamecmanager : MonoBehaviour {
 		PlayerPrefs.SetInt("_Level_Comp_"+level,1);
 
 
-		Debug.Log(PlayerPrefs.GetInt("_Level_Comp"));
+		Debug.Log(PlayerPrefs.GetInt("_Level_Comp_"+level));
 		
 	}
 

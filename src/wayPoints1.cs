@@ -73,10 +73,9 @@ void Update () {
 			} else if (dist <= stop) {
 
 				index = index + 1;
-								// The last array entry is never visited. Near the end, Start()
-								// runs again, which resets to Points[0] and also turns normal back
-								// on.
-								if (index > Points.Length - 2) {
+								// After the last point, Start() runs again, which resets to
+								// Points[0] and also turns normal back on.
+								if (index > Points.Length - 1) {
 				
 										Start ();
 				

@@ -35,8 +35,8 @@ public GameObject objWithAnim;
 		isrun = true;
 		isshoot = false;
 		myTransform = transform;
-		// Random.Range with int bounds excludes the upper one, so the last point is never chosen.
-		index = Random.Range(0,Points.Length-1);
+		// Random.Range with int bounds excludes the upper one, so Points.Length picks any point.
+		index = Random.Range(0,Points.Length);
 		currentPoint = Points[index];
 		targetobj = currentPoint.transform;
 
@@ -78,12 +78,12 @@ if(isrun){
 							if(index >= Points.Length-1){
 								
 									wait();
-								index = Random.Range(0,Points.Length-1);
+								index = Random.Range(0,Points.Length);
 								
 							}else{
 								
 								wait();
-								index = Random.Range(0,Points.Length-1);
+								index = Random.Range(0,Points.Length);
 								
 							}
 
