@@ -16,7 +16,7 @@ namespace UnityEngine
 		{
 			public MonoBehaviour owner;
 			public IEnumerator steps;
-			public float at;
+			public double at;
 			public int frame;
 		}
 
@@ -24,7 +24,9 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, int> sceneNames = new Dictionary<string, int>();
 		static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
 		static readonly List<Routine> routines = new List<Routine>();
-		static readonly Dictionary<GameObject, float> dueDestroys = new Dictionary<GameObject, float>();
+		static readonly Dictionary<GameObject, double> dueDestroys = new Dictionary<GameObject, double>();
+		// Game time, kept in double so that waits end on the same frame however long the run.
+		internal static double now;
 		static readonly Dictionary<string, int[]> printed = new Dictionary<string, int[]>();
 		internal static int? sceneAsked;
 		public static int frame, sceneLoads;
@@ -58,16 +60,17 @@ namespace UnityEngine
 		{
 			frame++;
 			Time.deltaTime = seconds * Time.timeScale;
-			Time.time += Time.deltaTime;
+			now += Time.deltaTime;
+			Time.time = (float)now;
 			Each(b => !b.awoken, b => { b.awoken = true; Call(b, "Awake"); });
 			Each(b => !b.started && b.enabled, b => { b.started = true; Call(b, "Start"); });
 			Each(b => b.enabled, b => Call(b, "Update"));
 			foreach (var r in routines.ToList())
 				if (!r.owner)
 					routines.Remove(r);
-				else if (r.frame < frame && Time.time >= r.at)
+				else if (r.frame < frame && now >= r.at)
 					Step(r);
-			foreach (var d in dueDestroys.Where(d => d.Value <= Time.time).ToList())
+			foreach (var d in dueDestroys.Where(d => d.Value <= now).ToList())
 				Remove(d.Key);
 			if (sceneAsked != null)
 			{
@@ -118,13 +121,13 @@ namespace UnityEngine
 		{
 			r.frame = frame;
 			if (r.steps.MoveNext())
-				r.at = Time.time + ((r.steps.Current as WaitForSeconds)?.seconds ?? 0);
+				r.at = now + ((r.steps.Current as WaitForSeconds)?.seconds ?? 0);
 			else
 				routines.Remove(r);
 		}
 
 		// An object already due keeps its earlier time.
-		internal static void DestroyAt(GameObject go, float at)
+		internal static void DestroyAt(GameObject go, double at)
 		{
 			if (!dueDestroys.TryGetValue(go, out var due) || at < due)
 				dueDestroys[go] = at;

@@ -20,7 +20,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj, float t = 0f)
 		{
-			Engine.DestroyAt((GameObject)obj, Time.time + t);
+			Engine.DestroyAt((GameObject)obj, Engine.now + t);
 		}
 
 		// Copies the object with its children and components into the loaded scene; references
