@@ -29,7 +29,8 @@ namespace UnityEngine
 		internal static double now;
 		static readonly Dictionary<string, int[]> printed = new Dictionary<string, int[]>();
 		internal static int? sceneAsked;
-		public static int frame, sceneLoads;
+		internal static int frame;
+		public static int sceneLoads;
 
 		public static void AddScene(int index, Action build, params string[] names)
 		{
@@ -56,10 +57,11 @@ namespace UnityEngine
 				Frame();
 		}
 
-		public static void Frame(float seconds = 1f / 60)
+		// One frame of a sixtieth of a second.
+		public static void Frame()
 		{
 			frame++;
-			Time.deltaTime = seconds * Time.timeScale;
+			Time.deltaTime = Time.timeScale / 60f;
 			now += Time.deltaTime;
 			Time.time = (float)now;
 			Each(b => !b.awoken, b => { b.awoken = true; Call(b, "Awake"); });
