@@ -180,6 +180,8 @@ public class GameTests
 		Scenes.Command("wait 3");
 		Assert.True(Play.Shown("GameComp"));
 		Assert.False(Play.Shown("LevelComplete"));
+		Scenes.Command("click Next");
+		Assert.Equal(10, PlayerPrefs.GetInt("level"));
 		Scenes.Command("click Rate");
 		Assert.Contains("details", Application.openedURL);
 		Scenes.Command("click Main");
