@@ -18,7 +18,7 @@ public class MainMenu : MonoBehaviour {
 		// start.
 		if (Advertisement.IsReady())
 		{
-			Advertisement.Show();;
+			Advertisement.Show();
 		}
 		// timeScale is global and survives scene loads, so a value of 0 set elsewhere would
 		// otherwise carry into the menu.
