@@ -48,7 +48,6 @@ public class EnemyAione : MonoBehaviour {
 		index = 0;						// initialize the index
 		currentPoint = Points[index];	// current points
 		targetobj = currentPoint.transform; 				// asigned this points as target means actual position
-		Vector3 starPosition = Vector3.zero; 		
 
 		fire = false;
 

@@ -29,7 +29,6 @@ public class LadderWay : MonoBehaviour {
 		index = 0;						// initialize the index
 		currentPoint = Points[index];	// current points
 		targetobj = currentPoint.transform; 				// asigned this points as target means actual position
-		Vector3 starPosition = Vector3.zero; 		
 		
 		
 		

@@ -20,9 +20,6 @@ public class enemyManager : MonoBehaviour {
 	
 	void Spawn()
 	{
-		int spawnPointIndex = Random.Range (0, spawnPoints.Length);
-		int numbers = Random.Range(0, enemy.Length);
-
 		// One of each enemy is spawned at the point with the same index, so spawnPoints needs at
 		// least as many entries as enemy.
 		for(int i=0; i<enemy.Length ; i++)
