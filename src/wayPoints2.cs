@@ -93,11 +93,11 @@ public class wayPoints2 : MonoBehaviour {
 	/// This only starts a 5-second wait that has no effect. Patrol does not pause.
 	/// </summary>
 	public void wait(){
-		StartCoroutine(HealthPlayer());
+		StartCoroutine(WaitFiveSeconds());
 
 	}
 	
-	IEnumerator HealthPlayer(){
+	IEnumerator WaitFiveSeconds(){
 		
 		yield return new WaitForSeconds(5);
 	}
